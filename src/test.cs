@@ -11,7 +11,7 @@ class test
     /// <summary>
     /// The clipboard calls below need a single-threaded apartment thread.
     /// </summary>
-    [System.STAThreadAttribute]
+    [STAThread]
     private static void Main(string[] args)
     {
         Console.WriteLine("移動フォルダ名を入力してください(なければ作成)");
