@@ -22,7 +22,7 @@ class test
         string dir = Path.Combine(currentDir, dirname);
         // The folder is created relative to the current directory, so it matches dir; an existing
         // folder is kept as is.
-        DirectoryInfo di = Directory.CreateDirectory(dirname);
+        Directory.CreateDirectory(dirname);
 
         Console.WriteLine("ファイル末尾に入れる文字を入力してください(不要ならEnter)");
         string endName = Console.ReadLine();
