@@ -36,8 +36,7 @@ class test
         //ファイル名一括コピー
         string[] targetfileNames = Directory.GetFiles(currentDir, filetype).Select(x =>
         {
-            string fileName = System.IO.Path.GetFileName(x);
-            return fileName;
+            return Path.GetFileName(x);
         }).ToArray();
 
         string copyNames = string.Join("\n", targetfileNames);
